@@ -1,33 +1,5 @@
 using UnityEngine;
 
-public enum STATE
-{
-	FIRSTLAUNCH,
-	DEMO,
-	GAME,
-	GAMEOVER
-}
-
-public enum GAMEPROJECTILE
-{
-	BASKETBALL,
-	CAN,
-	SHOE
-}
-
-public enum GAMEMODE
-{
-	NORMAL,
-	SLOWMOTION
-}
-
-public enum GAMEZONE
-{
-	ZONE1,
-	ZONE2,
-	ZONE3
-}
-
 public class GameController : MonoBehaviour
 {
 	public STATE state;
@@ -315,7 +287,7 @@ public class GameController : MonoBehaviour
 		state = STATE.GAME;
 		numberOfShoot = 0;
 		
-		if(gameProjectile == GAMEPROJECTILE.BASKETBALL)
+		if(gameProjectile == GAMEPROJECTILE.BALL)
 		{
 			CreateBallListBasketball();
 		}
@@ -496,7 +468,7 @@ public class GameController : MonoBehaviour
 		HudController.instance.UpdateCountDown(gameRemainingShots);
 
 		// Data - Shots analytics
-		if(gameProjectile == GAMEPROJECTILE.BASKETBALL)
+		if(gameProjectile == GAMEPROJECTILE.BALL)
 		{
 			if(gameZone == GAMEZONE.ZONE1)
 			{
