@@ -322,6 +322,7 @@ public class Ball : MonoBehaviour
 		killed 					= false;
 		takeWindEffect			= false;
 		didMakePoint			= false;
+		didEnterGoalZone		= false;
 		pointIsNotValid			= false;
 		didHitSomething			= false;
 		
