@@ -24,6 +24,7 @@ public static class GameScene
 		cameraObject.AddComponent<Camera>();
 		CameraController cameraController = cameraObject.AddComponent<CameraController>();
 		cameraController.target = backboard.transform;
+		cameraController.menuFieldOfView = 55f;
 		cameraController.gameFieldOfView = 50f;
 		cameraController.dollyZoomSpeed = 3f;
 

@@ -72,7 +72,8 @@ public class Session
 		{
 			GameObject ready = GameController.instance.currentBall;
 			PlayerLoop.Frame(frameSeconds);
-			if (ready != null && ready.GetComponent<Ball>().state == Ball.BALLSTATE.SHOOTING)
+			// Only a throw lets go of the current ball within a frame.
+			if (ready != null && GameController.instance.currentBall != ready)
 				flying = ready.GetComponent<Ball>();
 			// A ball in flight that has sunk below the floor lands, as Unity's physics would report
 			// it, and the floor holds it there.

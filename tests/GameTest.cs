@@ -45,8 +45,21 @@ public abstract class GameTest : IDisposable
 	/// <summary>A quick flick from the bottom of the screen: the strongest throw.</summary>
 	protected void Throw() { Run("flick 540 50 540 900 2"); }
 
-	protected Ball BallInFlight()
+	/// <summary>That many baskets, then three misses and the wait for game over.</summary>
+	protected void PlayToGameOver(int baskets = 0)
 	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(Ball)).Cast<Ball>().Last(b => b.state == Ball.BALLSTATE.SHOOTING && !b.isDemo);
+		for (int i = 0; i < baskets; i++)
+		{
+			Throw();
+			Run("score");
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			Throw();
+			Run("wait 2.1");
+		}
+		Run("wait 1");
 	}
+
+	protected static Ball[] Balls() { return UnityEngine.Object.FindObjectsOfType(typeof(Ball)).Cast<Ball>().ToArray(); }
 }
