@@ -50,8 +50,14 @@ public class Session
 				Frames(1);
 				break;
 			case "flick": Flick(new Vector3(Number(w[1]), Number(w[2]), 0f), new Vector3(Number(w[3]), Number(w[4]), 0f), int.Parse(w[5])); break;
-			case "trigger": Report("OnTriggerEnter", Other(w[1]).AddComponent<Collider>()); break;
-			case "collide": Collide(w[1], Number(w[2])); break;
+			case "trigger":
+				if (Thrown())
+					flying.gameObject.SendMessage("OnTriggerEnter", Other(w[1]).AddComponent<Collider>());
+				break;
+			case "collide":
+				if (Thrown())
+					Land(flying, w[1], Number(w[2]));
+				break;
 			case "score":
 				Run("trigger GOALZONE");
 				Run("trigger BALLPOINT");
@@ -128,20 +134,11 @@ public class Session
 		return new GameObject(tag) { tag = tag };
 	}
 
-	void Report(string message, object value)
+	bool Thrown()
 	{
 		if (flying == null)
 			Console.WriteLine("no ball has been thrown");
-		else
-			flying.gameObject.SendMessage(message, value);
-	}
-
-	void Collide(string tag, float speed)
-	{
-		if (flying == null)
-			Console.WriteLine("no ball has been thrown");
-		else
-			Land(flying, tag, speed);
+		return flying != null;
 	}
 
 	static void Land(Ball ball, string tag, float speed)

@@ -14,7 +14,7 @@ public enum AdMobAdPlacement
 
 public static class AdMobAndroid
 {
-	public static string adUnitId;
+	static string adUnitId;
 	// The ad unit of the banner on screen, null when there is none.
 	public static string banner;
 
