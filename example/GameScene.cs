@@ -2,6 +2,7 @@
 // its paths, the backboard, the three projectile prefabs and the HUD. Empty objects stand in for
 // the art.
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using PlayHaven;
 using UnityEngine;
@@ -118,9 +119,9 @@ public static class GameScene
 		GameObject ui = Node("HUD", null, Vector3.zero);
 		HudController hud = ui.AddComponent<HudController>();
 		var parents = new Dictionary<string, string>();
-		foreach (string group in uiTree.Split("; "))
-			foreach (string child in group.Split(": ")[1].Split(' '))
-				parents[child] = group.Split(": ")[0];
+		foreach (string[] group in uiTree.Split("; ").Select(g => g.Split(": ")))
+			foreach (string child in group[1].Split(' '))
+				parents[child] = group[0];
 		var nodes = new Dictionary<string, Transform>();
 		foreach (FieldInfo field in typeof(HudController).GetFields())
 		{
