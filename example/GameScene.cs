@@ -10,7 +10,7 @@ using UnityEngine;
 public static class GameScene
 {
 	// The HUD objects that sit under another; the rest sit under the HUD's root.
-	const string uiTree = "panel0: buttonMoreGames badgeMoreGames badgeMoreGamesLabel buttonRateMe; "
+	const string uiTree = "panel0: buttonMoreGames buttonRateMe; buttonMoreGames: badgeMoreGames badgeMoreGamesLabel; "
 		+ "panel2: logoBall logoCan logoShoe bestScoreZone1 bestScoreZone2 bestScoreZone3; "
 		+ "bestScoreZone1: bestScoreZone1Label; bestScoreZone2: bestScoreZone2Label; bestScoreZone3: bestScoreZone3Label; "
 		+ "gameFrame: gameCountdownLogoBall gameCountdownLogoCan gameCountdownLogoShoe gameCountdownLogoTimer labelScoreCurrent labelScoreBest labelCountDown; "

@@ -37,7 +37,10 @@ public class MenuTests : GameTest
 		Run("click ClickButtonMoreGames");
 		Assert.True(Called("FlurryAndroid.logEvent ClickButtonMoreGames") && Called("FlurryAndroid.logEvent PLAYHAVENSHOWMOREGAMES"));
 		Assert.True(Called("PlayHaven.Request playHavenMoreGames"));
-		Assert.False(Shown(hud.buttonMoreGames));
+		Assert.False(Shown(hud.buttonMoreGames) || Shown(hud.badgeMoreGames) || Shown(hud.badgeMoreGamesLabel));
+
+		Start(PlatformController.PLATFORM.AMAZON, badge: "5");
+		Assert.False(Shown(hud.buttonMoreGames) || Shown(hud.badgeMoreGames) || Shown(hud.badgeMoreGamesLabel));
 	}
 
 	[Fact]
@@ -52,7 +55,7 @@ public class MenuTests : GameTest
 		Assert.Contains(StandIn.calls, c => c.StartsWith("Application.OpenURL market://details?id="));
 
 		Start(PlatformController.PLATFORM.AMAZON, storedPrefs: "BestScoreBallZone1=7 BestScoreCanZone1=5");
-		Assert.False(Shown(hud.buttonRateMe) || Shown(hud.buttonMoreGames));
+		Assert.False(Shown(hud.buttonRateMe));
 	}
 
 	[Fact]
