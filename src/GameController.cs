@@ -530,10 +530,12 @@ public class GameController : MonoBehaviour
 		// Particle systems
 		FXBasketPoint.instance.Emit();
 		
-		if(state == STATE.GAME)
+		// A basket outside a game, such as one after game over, plays only its sound and particles.
+		if(state != STATE.GAME)
 		{
-			HudController.instance.ShowGamePoint();
+			return;
 		}
+		HudController.instance.ShowGamePoint();
 		
 		// +1 Point and +1 new shoot
 		gameScoreCurrent ++;

@@ -276,7 +276,7 @@ public class HudController : MonoBehaviour {
     }
     public void HideTitle()
     {
-		Vector3 titlePos = title.position;
+		Vector3 titlePos = title.localPosition;
 		titlePos.y = titlePositionYHide;
 
 		// DisableTitle is called by name on this gameObject when the tween ends. Renaming it or
