@@ -586,7 +586,7 @@ public class GameController : MonoBehaviour
 		{
 			// The iterator is created lazily on first use and kept afterward. Init resets it to
 			// the start of the path, while Change and Update continue from where it was.
-			splineIterPath1 = (BaseSpline.SplineIterator)splinePath1.Spline.GetIterator();
+			splineIterPath1 = splinePath1.Spline.GetIterator();
 			splineIterPath1.SetTransform(splinePath1.transform);
 		}
 		
@@ -594,7 +594,7 @@ public class GameController : MonoBehaviour
 		splineIterPath1.SetOffsetPercent(0);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath1.GetPosition();
+		Vector3 iterPosition = splineIterPath1.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -605,7 +605,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath2 == null)
 		{
-			splineIterPath2 = (BaseSpline.SplineIterator) splinePath2.Spline.GetIterator();
+			splineIterPath2 = splinePath2.Spline.GetIterator();
 			splineIterPath2.SetTransform(splinePath2.transform);
 		}
 		
@@ -613,7 +613,7 @@ public class GameController : MonoBehaviour
 		splineIterPath2.SetOffsetPercent(0);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath2.GetPosition();
+		Vector3 iterPosition = splineIterPath2.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -624,7 +624,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath3 == null)
 		{
-			splineIterPath3 = (BaseSpline.SplineIterator) splinePath3.Spline.GetIterator();
+			splineIterPath3 = splinePath3.Spline.GetIterator();
 			splineIterPath3.SetTransform(splinePath3.transform);
 		}
 		
@@ -632,7 +632,7 @@ public class GameController : MonoBehaviour
 		splineIterPath3.SetOffsetPercent(0);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath3.GetPosition();
+		Vector3 iterPosition = splineIterPath3.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -659,7 +659,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath1 == null)
 		{
-			splineIterPath1 = (BaseSpline.SplineIterator)splinePath1.Spline.GetIterator();
+			splineIterPath1 = splinePath1.Spline.GetIterator();
 			splineIterPath1.SetTransform(splinePath1.transform);
 		}
 		
@@ -667,7 +667,7 @@ public class GameController : MonoBehaviour
 		splineIterPath1.Iterate(pathDistanceStep1);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath1.GetPosition();
+		Vector3 iterPosition = splineIterPath1.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -678,7 +678,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath2 == null)
 		{
-			splineIterPath2 = (BaseSpline.SplineIterator)splinePath2.Spline.GetIterator();
+			splineIterPath2 = splinePath2.Spline.GetIterator();
 			splineIterPath2.SetTransform(splinePath2.transform);
 		}
 		
@@ -686,7 +686,7 @@ public class GameController : MonoBehaviour
 		splineIterPath2.Iterate(pathDistanceStep2);
 		
 		// Get Spline position
-		Vector3 iterPosition = (Vector3)splineIterPath2.GetPosition();
+		Vector3 iterPosition = splineIterPath2.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -697,7 +697,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath3 == null)
 		{
-			splineIterPath3 = (BaseSpline.SplineIterator)splinePath3.Spline.GetIterator();
+			splineIterPath3 = splinePath3.Spline.GetIterator();
 			splineIterPath3.SetTransform(splinePath3.transform);
 		}
 		
@@ -705,7 +705,7 @@ public class GameController : MonoBehaviour
 		splineIterPath3.Iterate(pathDistanceStep3);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath3.GetPosition();
+		Vector3 iterPosition = splineIterPath3.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -756,7 +756,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath1 == null)
 		{
-			splineIterPath1 = (BaseSpline.SplineIterator)splinePath1.Spline.GetIterator();
+			splineIterPath1 = splinePath1.Spline.GetIterator();
 			splineIterPath1.SetTransform(splinePath1.transform);
 		}
 		
@@ -764,7 +764,7 @@ public class GameController : MonoBehaviour
 		splineIterPath1.Iterate(1.0f * Time.deltaTime);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath1.GetPosition();
+		Vector3 iterPosition = splineIterPath1.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -775,7 +775,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath2 == null)
 		{
-			splineIterPath2 = (BaseSpline.SplineIterator)splinePath2.Spline.GetIterator();
+			splineIterPath2 = splinePath2.Spline.GetIterator();
 			splineIterPath2.SetTransform(splinePath2.transform);
 		}
 		
@@ -783,7 +783,7 @@ public class GameController : MonoBehaviour
 		splineIterPath2.Iterate(1.5f * Time.deltaTime);
 		
 		// Get Spline position
-		Vector3 iterPosition = (Vector3)splineIterPath2.GetPosition();
+		Vector3 iterPosition = splineIterPath2.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
@@ -794,7 +794,7 @@ public class GameController : MonoBehaviour
 		// First Init
 		if(splineIterPath3 == null)
 		{
-			splineIterPath3 = (BaseSpline.SplineIterator)splinePath3.Spline.GetIterator();
+			splineIterPath3 = splinePath3.Spline.GetIterator();
 			splineIterPath3.SetTransform(splinePath3.transform);
 		}
 		
@@ -802,7 +802,7 @@ public class GameController : MonoBehaviour
 		splineIterPath3.Iterate(2.0f * Time.deltaTime);
 		
 		// Get spline position
-		Vector3 iterPosition = (Vector3)splineIterPath3.GetPosition();
+		Vector3 iterPosition = splineIterPath3.GetPosition();
 		
 		// Camera position
 		SetCameraPosition(iterPosition);
