@@ -149,8 +149,7 @@ public class GameController : MonoBehaviour
 				Vector2 currentFlickPosition = Input.mousePosition;
 				// This is the squared distance, so 20 equals roughly a 4.5 px movement. Time spent
 				// holding still before the drag starts is not counted toward flick speed.
-				float tmpMagnitude = (currentFlickPosition-flickStartPosition).sqrMagnitude;
-				if(tmpMagnitude > 20)
+				if((currentFlickPosition-flickStartPosition).sqrMagnitude > 20)
 				{
 					flickDuration += Time.deltaTime;
 				}
