@@ -780,9 +780,9 @@ public class HudController : MonoBehaviour {
     
     public void ShowGamePoint()
     {
-		// The int overload of Random.Range excludes the upper bound, giving 0 to 5 for the six
-		// messages set in Awake. Change both together.
-		int index = Random.Range(0, 6);
+		// The int overload of Random.Range excludes the upper bound, so each of the messages set
+		// in Awake can be picked.
+		int index = Random.Range(0, gamePointMessages.Length);
 		ShowGameMessage(gamePointMessages[index]);
     }
 	
