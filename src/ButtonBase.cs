@@ -33,17 +33,17 @@ public class ButtonBase : MonoBehaviour
 			return;
 	
 		//We need to reposition this 
-		Vector3 newSize 		= transform.localPosition;
+		Vector3 newPosition 		= transform.localPosition;
 		
 		
 		// Sets x 5 units inside the half-width and keeps y and z. For example, an 800-pixel screen
 		// gives -395 or 395.
 		if(side == SIDE.LEFT)
-			newSize.x 	= -screenSize.x + 5;
+			newPosition.x 	= -screenSize.x + 5;
 		else if(side == SIDE.RIGHT)
-			newSize.x 	= screenSize.x - 5;
+			newPosition.x 	= screenSize.x - 5;
 		
-		transform.localPosition = newSize;
+		transform.localPosition = newPosition;
 	}
 	#endregion
 }
