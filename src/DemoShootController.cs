@@ -69,13 +69,13 @@ public class DemoShootController : MonoBehaviour {
 		GameObject throwObj = null;
 		// Yields 0 to 3; 1 is a can, 2 a shoe, and both 0 and 3 give a ball, so balls come about
 		// half the time.
-		int itemToShare = Random.Range (0, 4);
+		int itemToThrow = Random.Range (0, 4);
 
-		if (itemToShare == 1) {
+		if (itemToThrow == 1) {
 			throwObj = Instantiate(GameController.instance.canPrefab,
 			          startPos,
 			          Quaternion.identity) as GameObject;
-		} else if (itemToShare == 2) {
+		} else if (itemToThrow == 2) {
 			throwObj = Instantiate(GameController.instance.shoePrefab,
 			              startPos,
 			              Quaternion.identity) as GameObject;
